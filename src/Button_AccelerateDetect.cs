@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Button_AccelerateDetect : MonoBehaviour 
+{
+	bool mbPressed;
+	
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// The override is set again every frame while held.
+		if(mbPressed)
+		{
+			MobileInput.instance.mAccelScript.OverrideAccel = 1.0f;
+		}
+	}
+	
+	void OnPress(bool isDown)
+	{
+		mbPressed = isDown;
+	}
+}

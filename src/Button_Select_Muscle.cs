@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Button_Select_Muscle : MonoBehaviour 
+{
+	void OnPress(bool isDown)
+	{
+		// The car is chosen on press, not on release.
+		if(isDown)
+		{
+			PlayerSelectionScript.instance.ActivateCar(PlayerSelectionScript.eCarType.Muscle);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Internal class with no members or behaviour.
+/// </summary>
+internal class UnusedMarker {
+}
