@@ -194,12 +194,12 @@ public class GameplayManager : MonoBehaviour
 		
 		// These thresholds must stay the same as the checks in PlayerSelectionScript.ActivateCar,
 		// or a lock icon will not match whether the car can be picked.
-		if(Stat_PizzasDelivered > 100)
+		if(Stat_PizzasDelivered >= 100)
 		{
 			Lock2.SetActive(false);
 		}
 		
-		if(Stat_DistanceTravelled > 1000)
+		if(Stat_DistanceTravelled >= 1000)
 		{
 			Lock3.SetActive(false);
 		}

@@ -31,9 +31,8 @@ public class WheelSkidParticles : MonoBehaviour {
 	void Update () 
 	{
 		mnUpdates++;
-		// Each wheel runs on one frame in four, picked by its ID. IDs of 4 or more never equal a
-		// value mod 4.
-		if (mnUpdates % 4 != mnUniqueID) 
+		// Each wheel runs on one frame in four, picked by its ID mod 4.
+		if (mnUpdates % 4 != mnUniqueID % 4) 
 		{
 			return;
 		}
