@@ -7,8 +7,8 @@ public class AssignCentreOfMass : MonoBehaviour
 	
 	void	OnEnable() 
 	{ 
-		// Offset from the body's origin in world axes, set on each enable.
-		rigidbody.centerOfMass = CenterOfMass.transform.position - rigidbody.transform.position;
+		// Offset from the body's origin in its own axes, set on each enable.
+		rigidbody.centerOfMass = rigidbody.transform.InverseTransformPoint( CenterOfMass.transform.position );
 		Debug.LogWarning( "Set COM to " + rigidbody.centerOfMass );
 	}
 }

@@ -57,7 +57,7 @@ public class FuelArrow : MonoBehaviour
 			if ( lsScreenPos.x > lrRight ) lsScreenPos.x = lrRight;
 			if ( lsScreenPos.y > lrBottom ) lsScreenPos.y = lrBottom;
 
-			Vector2	lsDir = new Vector2( lsScreenPos.x - GameplayManager.instance.lrXMod, lsScreenPos.y - GameplayManager.instance.lrXMod );
+			Vector2	lsDir = new Vector2( lsScreenPos.x - GameplayManager.instance.lrXMod, lsScreenPos.y - GameplayManager.instance.lrYMod );
 
 			float	lrAngle = Mathf.Atan2( lsDir.y, lsDir.x ) * Mathf.Rad2Deg;
 			FuelArrowDir.transform.localEulerAngles = new Vector3( 0.0f, 0.0f, lrAngle );

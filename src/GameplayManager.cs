@@ -335,7 +335,6 @@ public class GameplayManager : MonoBehaviour
 		{
 			AudioManager.mbWindDown = true;
 			mbGameOver = true;
-			SavePlayerData();
 			
 			FailureMessage.SetActive(true);
 			
@@ -343,6 +342,7 @@ public class GameplayManager : MonoBehaviour
 			Stat_DistanceTravelled += Game_DistanceTravelled;
 			Stat_GallonsBought += Game_GallonsBought;
 			Stat_PizzasDelivered += Game_PizzasDelivered;
+			SavePlayerData();
 			
 			string lStats = string.Empty;
 			

@@ -26,18 +26,18 @@ public class GasDetectionScript : MonoBehaviour
 			return;
 		}
 		
-		// Assumes the trigger's collider is two levels below the car's rigidbody. A shallower
-		// collider would throw an exception here.
-		if(lCol.gameObject.transform.parent.transform.parent.rigidbody == null)
+		// Only a collider two levels below a rigidbody, as a car's is, can buy fuel.
+		if(lCol.transform.parent == null || lCol.transform.parent.parent == null
+			|| lCol.gameObject.transform.parent.transform.parent.rigidbody == null)
 		{
 			return;	
 		}
 	
 		float lrSpeed = lCol.gameObject.transform.parent.transform.parent.rigidbody.velocity.sqrMagnitude;
 		
-		// The squared speed must be below 1, meaning under 1 unit per second. At least $2 must be
-		// held, so cash never drops below 1.
-		if((lrSpeed < 1.0f) && (GameplayManager.Cash > 1))
+		// The squared speed must be below 1, meaning under 1 unit per second, and the tank must not
+		// be full. At least $2 must be held, so cash never drops below 1.
+		if((lrSpeed < 1.0f) && (GameplayManager.Cash > 1) && (GameplayManager.Fuel < GameplayManager.MaxFuel))
 		{
 			mrDebounce = 0.25f;
 			GameplayManager.instance.AddCash(-1);

@@ -58,7 +58,7 @@ public class PizzaArrow : MonoBehaviour
       if(lScreenPos.x > lrMaxX) lScreenPos.x = lrMaxX;
       if(lScreenPos.y > lrMaxY) lScreenPos.y = lrMaxY;
       
-      Vector2 lRel = new Vector2(lScreenPos.x - GameplayManager.instance.lrXMod, lScreenPos.y - GameplayManager.instance.lrXMod);
+      Vector2 lRel = new Vector2(lScreenPos.x - GameplayManager.instance.lrXMod, lScreenPos.y - GameplayManager.instance.lrYMod);
       float lrAngle = Mathf.Atan2(lRel.y, lRel.x) * Mathf.Rad2Deg;
       lrAngle -= 90.0f;
       PizzaArrowObj.transform.localEulerAngles = new Vector3(0.0f, 0.0f, lrAngle);

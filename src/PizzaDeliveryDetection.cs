@@ -101,7 +101,7 @@ public class PizzaDeliveryDetection : MonoBehaviour
       
       
       
-      Vector2 lRel = new Vector2(lScreenPos.x - GameplayManager.instance.lrXMod, lScreenPos.y - GameplayManager.instance.lrXMod);
+      Vector2 lRel = new Vector2(lScreenPos.x - GameplayManager.instance.lrXMod, lScreenPos.y - GameplayManager.instance.lrYMod);
       float lrAngle = Mathf.Atan2(lRel.y, lRel.x) * Mathf.Rad2Deg;
       lrAngle -= 90.0f;
       UIArrow.transform.localEulerAngles = new Vector3(0.0f, 0.0f, lrAngle);

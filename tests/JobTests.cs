@@ -156,7 +156,9 @@ public class JobTests
 	public void Pickup_AddsAPizzaASecondWithItsSliceWhileTheArrowShowsOnlyWhenEmpty()
 	{
 		Play.Drive();
-		Assert.True(Play.UI("Pizza_Arrow").activeSelf);
+		Transform lArrow = Play.UI("Pizza_Arrow").transform;
+		Assert.True(lArrow.gameObject.activeSelf);
+		Assert.Equal((Play.ArrowAngle(lArrow, 96.0f) + 270.0f) % 360.0f, lArrow.localEulerAngles.z, 1);
 
 		Play.Run("enter Pizza_Shop 52");
 		Assert.Equal(2, GameplayManager.CurrentPizzas);
@@ -173,6 +175,7 @@ public class JobTests
 		PizzaDeliveryDetection lHouse = Play.LitHouse();
 		Play.Run("frames 8");
 		Assert.True(lHouse.UIArrow.activeInHierarchy);
+		Assert.Equal((Play.ArrowAngle(lHouse.UIArrow.transform, 48.0f) + 270.0f) % 360.0f, lHouse.UIArrow.transform.localEulerAngles.z, 1);
 		Assert.True(lHouse.TipOverlay.fillAmount < 1.0f);
 		Assert.Equal(1.0f, lHouse.DeliveryOverlay.fillAmount);
 
@@ -187,8 +190,9 @@ public class JobTests
 	public void Fuel_StandingInThePumpBuysFuelUpToTheMaximumAndTheNeedleAndArrowFollow()
 	{
 		GameObject lCar = Play.Drive();
-		Play.Run("frames 2 Z");
-		Assert.NotNull(GameObject.Find("Gas_Arrow(Clone)"));
+		Play.Run("frames 2 Z", "frames 1");
+		Transform lArrow = GameObject.Find("Gas_Arrow(Clone)").transform;
+		Assert.Equal(Play.ArrowAngle(lArrow, 48.0f), lArrow.Search("Gas_Arrow_Direction").localEulerAngles.z, 1);
 		float lrNeedle = Play.UI("Needle").transform.localEulerAngles.z;
 
 		Play.Run("enter Gas_Station 14");
@@ -200,6 +204,11 @@ public class JobTests
 
 		Play.Run("enter Gas_Station 40");
 		Assert.Equal(GameplayManager.MaxFuel, GameplayManager.Fuel);
+		int lnCash = GameplayManager.Cash;
+		float lrGallons = GameplayManager.Game_GallonsBought;
+		Play.Run("enter Gas_Station 40");
+		Assert.Equal(lnCash, GameplayManager.Cash);
+		Assert.Equal(lrGallons, GameplayManager.Game_GallonsBought);
 	}
 
 	[Fact]

@@ -78,6 +78,15 @@ static class Play
 		return GameObject.Find("UI Root").transform.Search(lName).gameObject;
 	}
 
+	// The angle, 0 to 360 degrees, from the point (lrXMod, lrYMod) of the 1920x1080 frame to the
+	// spot that an arrow stands for, before it was pulled lrPull units toward the centre.
+	public static float ArrowAngle(Transform lArrow, float lrPull)
+	{
+		Vector3 lSpot = lArrow.localPosition + lArrow.localPosition.normalized * lrPull;
+		float lrAngle = Mathf.Atan2(lSpot.y - GameplayManager.instance.lrYMod, lSpot.x - GameplayManager.instance.lrXMod);
+		return (lrAngle * Mathf.Rad2Deg + 360.0f) % 360.0f;
+	}
+
 	public static PizzaDeliveryDetection LitHouse()
 	{
 		return (PizzaDeliveryDetection)Object.FindObjectsOfType(typeof(PizzaDeliveryDetection))[0];

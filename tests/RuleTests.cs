@@ -55,9 +55,10 @@ public class RuleTests
 		Assert.Equal(15, GameplayManager.Cash);
 		Assert.Equal(40.0f, GameplayManager.Fuel);
 
+		GameplayManager.Cash = 2;
 		Play.Run("velocity 0 0 0", "enter Gas_Station 300");
 		Assert.Equal(1, GameplayManager.Cash);
-		Assert.Equal(100.0f, GameplayManager.Fuel);
+		Assert.Equal(52.0f, GameplayManager.Fuel);
 	}
 
 	[Fact]

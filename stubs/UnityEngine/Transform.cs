@@ -73,6 +73,11 @@ namespace UnityEngine
 			return maChildren[lnIndex];
 		}
 
+		public Vector3 InverseTransformPoint(Vector3 lPoint)
+		{
+			return Quaternion.Inverse(rotation) * (lPoint - position);
+		}
+
 		public void Rotate(float lrX, float lrY, float lrZ)
 		{
 			localRotation = localRotation * Quaternion.Euler(lrX, lrY, lrZ);
