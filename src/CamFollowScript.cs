@@ -54,8 +54,8 @@ public class CamFollowScript : MonoBehaviour
 			Vector3	lsOffset = Vector3.zero;
 			// The two periods differ, so x and z drift out of step, each at up to 6 units per
 			// second.
-			lsOffset.x = Mathf.Sin( (float)mnUpdates/360.0f ) * 6.0f;
-			lsOffset.z = Mathf.Sin( (float)mnUpdates/220.0f ) * 6.0f;
+			lsOffset.x = Mathf.Sin( mnUpdates/360.0f ) * 6.0f;
+			lsOffset.z = Mathf.Sin( mnUpdates/220.0f ) * 6.0f;
 			transform.position += lsOffset * Time.deltaTime;
 
 			mTargPos = transform.position; 

@@ -28,12 +28,12 @@ public class GasDetectionScript : MonoBehaviour
 		
 		// Only a collider two levels below a rigidbody, as a car's is, can buy fuel.
 		if(lCol.transform.parent == null || lCol.transform.parent.parent == null
-			|| lCol.gameObject.transform.parent.transform.parent.rigidbody == null)
+			|| lCol.transform.parent.parent.rigidbody == null)
 		{
 			return;	
 		}
 	
-		float lrSpeed = lCol.gameObject.transform.parent.transform.parent.rigidbody.velocity.sqrMagnitude;
+		float lrSpeed = lCol.transform.parent.parent.rigidbody.velocity.sqrMagnitude;
 		
 		// The squared speed must be below 1, meaning under 1 unit per second, and the tank must not
 		// be full. At least $2 must be held, so cash never drops below 1.
