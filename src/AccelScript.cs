@@ -29,8 +29,6 @@ public class AccelScript : MonoBehaviour
 	
 	void	Update() 
 	{
-		float	lrMaxTorque = MaxTorque;
-
 		float	lrCurrSpeed = AttachedBody.velocity.magnitude;
 		CurrentSpeed = lrCurrSpeed;
 
@@ -66,7 +64,7 @@ public class AccelScript : MonoBehaviour
 			// Torque jumps straight to 6, then climbs by TorqueIncreaseRate each frame, not each
 			// second. It can pass MaxTorque by up to one step.
 			if ( mrTorque < 6.0f ) { mrTorque = 6.0f; }
-			if ( mrTorque < lrMaxTorque ) { mrTorque += TorqueIncreaseRate; }
+			if ( mrTorque < MaxTorque ) { mrTorque += TorqueIncreaseRate; }
 
 			GameplayManager.Fuel -= Time.deltaTime / GameplayManager.FuelEfficiency;
 		}
@@ -76,7 +74,7 @@ public class AccelScript : MonoBehaviour
 
 			// Reversing first discards any forward torque, then ramps toward -MaxTorque.
 			if ( mrTorque > 0.0f ) { mrTorque = 0.0f; }
-			if ( mrTorque > -lrMaxTorque ) { mrTorque -= TorqueIncreaseRate; }
+			if ( mrTorque > -MaxTorque ) { mrTorque -= TorqueIncreaseRate; }
 
 			GameplayManager.Fuel -= Time.deltaTime / GameplayManager.FuelEfficiency;
 		}

@@ -24,9 +24,7 @@ public class FuelArrow : MonoBehaviour
 			// At exactly half fuel the arrow keeps its current state.
 			if ( GameplayManager.Fuel > GameplayManager.MaxFuel * 0.5f ) { FuelArrowObj.SetActive( false ); return; }
 
-			Vector3	lsScreenPos;
-
-			lsScreenPos = Camera.main.WorldToScreenPoint( transform.position );
+			Vector3	lsScreenPos = Camera.main.WorldToScreenPoint( transform.position );
 			// Maps pixels onto a 1920x1080 frame centred on the origin, so the screen centre
 			// becomes (0,0) at any resolution.
 			lsScreenPos.x /= Screen.width;

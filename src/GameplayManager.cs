@@ -344,9 +344,7 @@ public class GameplayManager : MonoBehaviour
 			Stat_PizzasDelivered += Game_PizzasDelivered;
 			SavePlayerData();
 			
-			string lStats = string.Empty;
-			
-			lStats = "Pizzas Delivered : " + Stat_PizzasDelivered.ToString();
+			string lStats = "Pizzas Delivered : " + Stat_PizzasDelivered.ToString();
 			lStats += "\nDistance Travelled : " + Stat_DistanceTravelled.ToString("F2") + " miles.";
 			lStats += "\nGas Bought : " + Stat_GallonsBought.ToString();
 			lStats += "\nCash Earned : " + Stat_CashEarned.ToString();

@@ -90,11 +90,7 @@ public class SteerScript : MonoBehaviour {
 		// The model wheel updates every fifth frame, at a quarter of the wheel angle.
 		if (mnUpdates % 5 ==0) 
 		{
-			Vector3 lvSteerWheel;
-			lvSteerWheel.x =0;
-			lvSteerWheel.y =mrSteer/4;
-			lvSteerWheel.z =0;
-			SteeringWheel.transform.localEulerAngles  = lvSteerWheel;
+			SteeringWheel.transform.localEulerAngles = new Vector3(0, mrSteer/4, 0);
 		}
 		// The target is cleared every frame, so steering must be re-requested each frame.
 		OverRideSteer = 0.0f;

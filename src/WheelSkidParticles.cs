@@ -37,8 +37,7 @@ public class WheelSkidParticles : MonoBehaviour {
 			return;
 		}
 
-		Vector3 lvHeading = mRigidBody.velocity;
-		lvHeading = lvHeading.normalized;
+		Vector3 lvHeading = mRigidBody.velocity.normalized;
 		
 		
 		float lrDot = Vector3.Dot(transform.forward, lvHeading);
