@@ -53,7 +53,7 @@ public class GameplayManager : MonoBehaviour
 	public float Stat_GallonsBought;
 	public float Stat_CashEarned;
 	
-	string lFileName = string.Empty;
+	string mFileName = string.Empty;
 	
 	public float lrXMod = 1920.0f / 2.0f;
 	public float lrYMod = -1080.0f / 2.0f;
@@ -116,14 +116,14 @@ public class GameplayManager : MonoBehaviour
 	{
 		// The file name is only set in LoadPlayerData, so any save made before loading writes
 		// nothing.
-		if(lFileName == string.Empty)
+		if(mFileName == string.Empty)
 		{
 			return;
 		}
 		
 		// OpenOrCreate leaves the file at its old length. That is fine here only because every
 		// save writes the same four values, 16 bytes in all.
-		FileStream file = System.IO.File.Open(lFileName, FileMode.OpenOrCreate);
+		FileStream file = System.IO.File.Open(mFileName, FileMode.OpenOrCreate);
 		BinaryWriter writer = new BinaryWriter(file);
 		
 		// The field order must match the read order in LoadPlayerData: int, then three floats.
@@ -138,13 +138,13 @@ public class GameplayManager : MonoBehaviour
 	
 	void LoadPlayerData()
 	{
-		lFileName = Application.persistentDataPath + "/PlayerStats.txt";
-		Debug.Log("**** Loading Player Data [" + lFileName + "]****");
+		mFileName = Application.persistentDataPath + "/PlayerStats.txt";
+		Debug.Log("**** Loading Player Data [" + mFileName + "]****");
 		
 		string lStats;
 		
 		// With no file yet, the stats panel shows the default values and both car locks stay shut.
-		if(!File.Exists(lFileName))
+		if(!File.Exists(mFileName))
 		{
 			lStats = "Pizzas Delivered : " + Stat_PizzasDelivered.ToString();
 			lStats += "\nDistance Travelled : " + Stat_DistanceTravelled.ToString("F2") + " miles.";
@@ -156,7 +156,7 @@ public class GameplayManager : MonoBehaviour
 			return;
 		}
 		
-		FileStream file = System.IO.File.Open(lFileName, FileMode.Open);
+		FileStream file = System.IO.File.Open(mFileName, FileMode.Open);
 		BinaryReader reader = new BinaryReader(file);
 		
 		try

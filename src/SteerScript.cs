@@ -10,7 +10,7 @@ public class SteerScript : MonoBehaviour {
 	public static float mrMaxSteer = 45.0f;
 	public float SteerRate = 60.0f;
 	public float OverRideSteer = 0.0f;
-	bool lbSteering = false;
+	bool mbSteering = false;
 
 
 
@@ -31,10 +31,10 @@ public class SteerScript : MonoBehaviour {
 		mnUpdates++;
 		mrMaxSteer = SteerClamp;
 
-		lbSteering = false;
+		mbSteering = false;
 		if (OverRideSteer != 0.0f)
 		{
-			lbSteering = true;
+			mbSteering = true;
 		}
 		else
 		{
@@ -72,12 +72,12 @@ public class SteerScript : MonoBehaviour {
 		// when both are held.
 		if (Input.GetKey (KeyCode.A)) 
 		{
-			lbSteering = true;
+			mbSteering = true;
 			OverRideSteer = -mrMaxSteer;
 		}
 		if (Input.GetKey (KeyCode.D)) 
 		{
-			lbSteering = true;
+			mbSteering = true;
 			OverRideSteer = mrMaxSteer;
 		}
 		// This eases toward the target. The factor is deltaTime * SteerRate, which is 1 at 60 fps,
@@ -99,9 +99,9 @@ public class SteerScript : MonoBehaviour {
 
 	void FixedUpdate()
 	{
-		if (lbSteering == false) 
+		if (mbSteering == false) 
 		{
-			// Auto-steer never sets lbSteering, so its angle also decays by 10% each physics step.
+			// Auto-steer never sets mbSteering, so its angle also decays by 10% each physics step.
 			mrSteer *= 0.9f;
 		}
 
