@@ -113,7 +113,8 @@ public static class Program
 		return float.Parse(lText, CultureInfo.InvariantCulture);
 	}
 
-	// The fields of shared/DESIGN.md, then what the devices and scene helpers were asked to do.
+	// The car, labels, fuel, drive, lit houses, music and panels shown, then what the devices and
+	// scene helpers were asked to do.
 	public static string Status()
 	{
 		Transform lUI = GameObject.Find("UI Root").transform;

@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and branches that the jobs rest on, and the two slips mended in the scripts.
+/// The rules and branches that the jobs rest on: a full car, late and unserved deliveries, the
+/// pump's refusals, the rising difficulty, an unreadable stats file, the skid wheels and the locks.
 /// </summary>
 public class RuleTests
 {
